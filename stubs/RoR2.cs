@@ -99,7 +99,7 @@ namespace RoR2
 
         private static string Prompt(GenericPickupController self, Interactor activator) => "Pick up " + Name(self);
 
-        public bool CanBeInspected() => On.RoR2.GenericPickupController.CanBeInspected?.Invoke(Inspectable, this) ?? Inspectable(this);
+        public bool CanBeInspected() => On.RoR2.GenericPickupController.CanBeInspected is var hook && hook != null ? hook(Inspectable, this) : Inspectable(this);
 
         private static bool Inspectable(GenericPickupController self) => PickupCatalog.GetPickupDef(self.pickup.pickupIndex) != null;
     }
