@@ -81,7 +81,7 @@ namespace MysteryPickups
                     case ItemTier.VoidTier2:
                     case ItemTier.VoidTier3:
                     case ItemTier.VoidBoss:       return HideVoid.Value;
-                    case ItemTier.AssignedAtRuntime: return HideFood.Value;
+                    case ItemTier.Food:           return HideFood.Value;
                     case ItemTier.Tier1Curse:
                     case ItemTier.Hex:
                     case ItemTier.Page:           return HideCursedHexPage.Value;

@@ -14,7 +14,7 @@ namespace RoR2
 
     public enum EquipmentIndex { None = -1 }
 
-    public enum ItemTier { Tier1, Tier2, Tier3, Lunar, Boss, VoidTier1, VoidTier2, VoidTier3, VoidBoss, AssignedAtRuntime, Tier1Curse, Hex, Page }
+    public enum ItemTier { Tier1, Tier2, Tier3, Lunar, Boss, VoidTier1, VoidTier2, VoidTier3, VoidBoss, Food, Tier1Curse, Hex, Page }
 
     public class PickupDef
     {

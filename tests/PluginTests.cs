@@ -64,7 +64,7 @@ public class PluginTests
     public void HideRarityRules()
     {
         foreach (var (arg, setting) in new[] { ("Tier1", HideWhite), ("Tier2", HideGreen), ("Tier3", HideRed), ("Boss", HideBoss), ("Lunar", HideLunar),
-            ("VoidTier1", HideVoid), ("AssignedAtRuntime", HideFood), ("Hex", HideCursedHexPage), ("Equipment", HideEquipment), ("LunarEquipment", HideLunarEquipment) })
+            ("VoidTier1", HideVoid), ("Food", HideFood), ("Hex", HideCursedHexPage), ("Equipment", HideEquipment), ("LunarEquipment", HideLunarEquipment) })
         {
             PickupIndex pickup = Host.Drop(arg).GetPickupIndex();
             setting.Value = true;
