@@ -146,12 +146,12 @@ namespace MysteryPickups
             // The name, the prompt and inspection all use the rarity check alone, without the
             // ground check, so a hidden pickup stays hidden in every place the player could learn
             // what it is.
-            return (HideRarity(self.pickup.pickupIndex)) ? "?" : orig(self);
+            return HideRarity(self.pickup.pickupIndex) ? "?" : orig(self);
         }
 
         private static string GenericPickupController_GetContextString(On.RoR2.GenericPickupController.orig_GetContextString orig, GenericPickupController self, Interactor activator)
         {
-            return (HideRarity(self.pickup.pickupIndex)) ? "Pick up ?" : orig(self, activator);
+            return HideRarity(self.pickup.pickupIndex) ? "Pick up ?" : orig(self, activator);
         }
 
         private static bool GenericPickupController_CanBeInspected(On.RoR2.GenericPickupController.orig_CanBeInspected orig, GenericPickupController self)
