@@ -16,6 +16,7 @@ namespace BepInEx.Configuration
         public ConfigFile(string path)
         {
             this.path = path;
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             string section = "";
             foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
             {
@@ -38,7 +39,6 @@ namespace BepInEx.Configuration
             if (section != lastSection)
                 written.Append($"\n[{lastSection = section}]\n");
             written.Append($"## {description}\n{key} = {entry.Value}\n");
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, written.ToString());
             return entry;
         }
